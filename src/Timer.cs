@@ -20,8 +20,7 @@ public class Timer : MonoBehaviour {
         startTime = (startTime-Time.deltaTime);// count down towards zero
 
         string minutes = ((int)startTime / 60).ToString(); // minutes are the whole time divided by 60
-        // Seconds are rounded, not truncated: 59.6 left shows "0:60".
-        string seconds = (startTime % 60).ToString("f0");// remaining seconds of the current minute
+        string seconds = ((int)startTime % 60).ToString();// remaining seconds of the current minute
 
         timeText.text = minutes + ":" + seconds;
 

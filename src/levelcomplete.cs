@@ -29,8 +29,6 @@ public class levelcomplete : MonoBehaviour {
         {
             Time.timeScale = 0;
             levelcomp.SetActive(true);
-            // Only levels 1 to 9 save progress here; selecting 10 to 12 and reaching "Finish"
-            // unlocks nothing.
             if (MainMenu.LevelSelected == 1)
             {
                 PlayerPrefs.SetInt("level1", 1);
@@ -66,6 +64,18 @@ public class levelcomplete : MonoBehaviour {
             else if (MainMenu.LevelSelected == 9)
             {
                 PlayerPrefs.SetInt("level9", 1);
+            }
+            else if (MainMenu.LevelSelected == 10)
+            {
+                PlayerPrefs.SetInt("level10", 1);
+            }
+            else if (MainMenu.LevelSelected == 11)
+            {
+                PlayerPrefs.SetInt("level11", 1);
+            }
+            else if (MainMenu.LevelSelected == 12)
+            {
+                PlayerPrefs.SetInt("level12", 1);
             }
         }
         else if (car.gameObject.tag == "Crash")
