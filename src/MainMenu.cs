@@ -134,6 +134,7 @@ public class MainMenu : MonoBehaviour
     {
         GetComponent<AudioSource>().Play();
         Quitpanel.SetActive(false);
+        LevelSelection.SetActive(false);
         MainPanel.SetActive(true);
     }
     /// <summary>

@@ -16,7 +16,7 @@ public class MaleCollision : MonoBehaviour {
     public PassengerScript MD3;
 
     /// <summary>
-    /// Never read by PassengerScript, which polls only Femalecollision.DropPassenger.
+    /// Shared static flag that PassengerScript polls for male passengers.
     /// </summary>
     public static bool DropPassenger;
 

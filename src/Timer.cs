@@ -20,7 +20,7 @@ public class Timer : MonoBehaviour {
         startTime = (startTime-Time.deltaTime);// count down towards zero
 
         string minutes = ((int)startTime / 60).ToString(); // minutes are the whole time divided by 60
-        string seconds = ((int)startTime % 60).ToString();// remaining seconds of the current minute
+        string seconds = ((int)startTime % 60).ToString("00");// remaining seconds of the current minute
 
         timeText.text = minutes + ":" + seconds;
 
