@@ -22,10 +22,10 @@ public class levelcomplete : MonoBehaviour {
 	void Update () {
 		
 	}
-	public void OnCollisionEnter(Collision car)
+	public void OnCollisionEnter(Collision other)
 	{
 	
-         if(car.gameObject.tag == "Finish")
+         if(other.gameObject.tag == "Finish")
         {
             Time.timeScale = 0;
             levelcomp.SetActive(true);
@@ -78,7 +78,7 @@ public class levelcomplete : MonoBehaviour {
                 PlayerPrefs.SetInt("level12", 1);
             }
         }
-        else if (car.gameObject.tag == "Crash")
+        else if (other.gameObject.tag == "Crash")
         {
             // The crash overlay shows for 1 second before the fail panel; WaitForSeconds runs in
             // scaled time so it must start before timescale is 0.
@@ -86,7 +86,7 @@ public class levelcomplete : MonoBehaviour {
             Crash.SetActive(true);
             
         }
-        else if (car.gameObject.tag=="Human")
+        else if (other.gameObject.tag=="Human")
         {
             HumanDead.SetActive(true);
             StartCoroutine(DeadHumanFail());
