@@ -148,8 +148,8 @@ public class MainMenu : MonoBehaviour
         PlayerPrefs.SetInt("count", 0);
         LevelSelection.SetActive(false);
         Loading.SetActive(true);
-        // LoadLevel is synchronous here, so LevelSelected is assigned before the new scene's Start
-        // runs.
+        // LoadLevel takes effect at the end of the frame, so LevelSelected is assigned before the
+        // new scene's Start runs.
         Application.LoadLevel(2);
         LevelSelected = 1;
         
