@@ -6,12 +6,10 @@ using UnityEngine;
 public class GlowCubeCar3 : MonoBehaviour {
 
     public GameObject[] GloCube;
-    private int length;
     private int DisableCubes;
     private int EnableCubes; 
 	// Use this for initialization
 	void Start () {
-        length = GloCube.Length;
         DisableCubes = 1;
         // Only GloCube[0] remains active at start.
         while (DisableCubes < GloCube.Length)
